@@ -1,0 +1,9 @@
+/// <summary>
+/// Help screen for this game; all paging behaviour comes from GuiScreenWithPages.
+/// </summary>
+public class UltimateHoldemPoker_HelpScreen : GuiScreenWithPages 
+{
+	#region Unity API
+
+	#endregion
+}
