@@ -4,7 +4,7 @@ using System.Xml;
 
 public class GameParameters : MonoBehaviour_CustomBase
 {
-	public const string baseURL = "http://www.game-portal.example/connecteurs/access.asp";
+	public string baseURL = "http://www.game-portal.example/connecteurs/access.asp";
 	protected const string REQUEST_ACTION_EMERGENCY_SHUTDOWN = "ActivateApp";
 	
 	public bool debug = false;

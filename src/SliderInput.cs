@@ -164,3 +164,36 @@ public class HorizontalSliderInput : SliderInput {
 		return true; // We don't need it for an horizontal slider, global input is enough
 	}
 }
+
+/// <summary>
+/// A value driven by single-touch drags: a drag that starts in the input zone adds the derived
+/// class's delta to sliderValue every frame it moves.
+/// </summary>
+public abstract class SliderInput : MonoBehaviour_CustomBase {
+	public float sliderValue = 0f;
+	protected bool isDragging = false;
+
+	public abstract float GetDeltaSliderValueForInputs( Vector2 position, Vector2 deltaPosition );
+
+	public abstract bool IsInInputZone( Vector2 position );
+
+	/// <summary>
+	/// The screen direction, in degrees, of a drag that increases the value: 0 is a drag to the
+	/// right.
+	/// </summary>
+	public virtual float GetInputAngleForPositiveDelta( Vector2 position ) {
+		return 0f;
+	}
+
+	protected void Update() {
+		TouchInputManager.manager.UpdateInputs();
+		if( TouchInputManager.manager.isFirstFrameOfSingleInput ) {
+			isDragging = IsInInputZone( TouchInputManager.manager.cursorPosition_SingleInput );
+		} else if( !TouchInputManager.manager.hasSingleInput ) {
+			isDragging = false;
+		}
+		if( isDragging && TouchInputManager.manager.deltaPosition_SingleInput != Vector2.zero ) {
+			sliderValue += GetDeltaSliderValueForInputs( TouchInputManager.manager.cursorPosition_SingleInput, TouchInputManager.manager.deltaPosition_SingleInput );
+		}
+	}
+}

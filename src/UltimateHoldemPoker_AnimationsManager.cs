@@ -924,7 +924,7 @@ public class UltimateHoldemPoker_AnimationsManager : MonoBehaviour_CustomBase
 		if (UltimateHoldemPoker_GameManager.manager.handComparaison > 0)
         {
             if (winCounterBeforeWellDoneAnimation <= 0
-                || (int)UltimateHoldemPoker_GameManager.manager.playerHandResult.handValue >= (int) UltimateHoldemPoker_GameManager.HandValue.THREE_OF_A_KIND) // Force play great win anim
+                || (int)UltimateHoldemPoker_GameManager.manager.playerHandResult.handValue >= (int) PokerHandLogic.HandValueType.THREE_OF_A_KIND) // Force play great win anim
             {
                 winCounterBeforeWellDoneAnimation = minWinBetweenWellDoneAnimation;
 			    gainAnimationClips.Add (dealerAnimation_WellDone);

@@ -47,7 +47,7 @@ public class UltimateHoldemPoker_ChipsInAppScreen : ChipsInAppScreen {
 		if (StoreKitCustomManager.manager != null) {
 			StoreKitCustomManager.PRODUCT iProd = StoreKitCustomManager.manager.GetProdFromCode(productCode);
 			if (iProd != null) {
-				if (iProd.conso == StoreKitCustomManager.PRODUCT_CONSO_TYPE.consommable) {
+				if (iProd.conso == StoreKitCustomManager.CONSO_TYPE.consommable) {
 					// The gain also goes into the animation counter, so the table can show the new
 					// chips being added.
 					CasinoCreditsManager.manager.credits += gain;

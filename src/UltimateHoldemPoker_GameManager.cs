@@ -646,6 +646,13 @@ public class UltimateHoldemPoker_GameManager : GameManager {
         {
             this.dealerCards.Add(DealCard());
         }
+
+        if (useDebugCardSet)
+        {
+            for (int i = 0; i < debugDealerCards_Value.Count; i++) this.dealerCards[i] = new CardLogic(debugDealerCards_Color[i], debugDealerCards_Value[i]);
+            for (int i = 0; i < debugCommunityCards_Value.Count; i++) this.communityCards[i] = new CardLogic(debugCommunityCards_Color[i], debugCommunityCards_Value[i]);
+            for (int i = 0; i < debugHoleCards_Value.Count; i++) this.holeCards[i] = new CardLogic(debugHoleCards_Color[i], debugHoleCards_Value[i]);
+        }
     }
 
     public void InitialDealDone(bool forced = false) {
@@ -708,7 +715,7 @@ public class UltimateHoldemPoker_GameManager : GameManager {
 
 			// The dealer qualifies with a pair or better. Otherwise the ante is returned rather
 			// than paid.
-			if(dealerHandResult.handValue >= PokerHandLogic.HandValueType.PAIR)
+			if(dealerHandResult.handValue >= PokerHandLogic.HandValueType.ONE_PAIR)
 			{
 				//DEALER HAND QUALIFIES
 				Debug.Log("La main du croupier se qualifie.");

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of a game's manager: the first instance becomes the static manager, and Start runs Init.
+/// </summary>
+public class GameManager : MonoBehaviour_CustomBase {
+	public static GameManager manager { get; protected set; }
+
+	protected virtual void Awake() {
+		if (manager == null) {
+			manager = this;
+		} else {
+			Debug.LogError("More than one GameManager, destroying this one.");
+			Destroy(this);
+		}
+	}
+
+	protected virtual void Start() {
+		Init();
+	}
+
+	protected virtual void Init() {
+		if (manager != this) {
+			Debug.LogWarning("Init of a GameManager that is not the current manager.");
+		}
+	}
+
+	protected virtual void Update() {
+	}
+
+	protected virtual void FixedUpdate() {
+	}
+
+	protected virtual void LateUpdate() {
+	}
+}
