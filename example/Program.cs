@@ -1,0 +1,30 @@
+// Starts the game: dotnet run --project example [-- --seed N --prefs FILE --debug]
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		int? seed = null;
+		string prefs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UltimateHoldemPoker", "playerprefs.txt");
+		bool debug = false;
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
+			else if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
+			else if (args[i] == "--debug") debug = true;
+			else { Console.Error.WriteLine("usage: [--seed N] [--prefs FILE] [--debug]"); return 2; }
+		}
+		Game.Start(seed, prefs, debug);
+		Console.Write(Game.Render());
+		string line;
+		while (!Host.quitRequested && (line = Console.ReadLine()) != null)
+		{
+			if (line.Trim() == "quit") break;
+			if (Game.Execute(line)) Console.Write(Game.Render());
+		}
+		return 0;
+	}
+}
