@@ -22,6 +22,9 @@ public class GoogleSkuInfo
 
 public static class GoogleIABManager
 {
+	// billingNotSupportedEvent and queryInventoryFailedEvent are subscribed to but never raised:
+	// billing is always supported here.
+#pragma warning disable CS0067
 	public static event Action billingSupportedEvent;
 	public static event Action<string> billingNotSupportedEvent;
 	public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
@@ -30,6 +33,7 @@ public static class GoogleIABManager
 	public static event Action<string> purchaseFailedEvent;
 	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
+#pragma warning restore CS0067
 
 	internal static void BillingSupported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
 	internal static void InventorySucceeded(List<GooglePurchase> p, List<GoogleSkuInfo> s) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(p, s); }

@@ -93,7 +93,7 @@ public class StoreAdsPortalOverlayTests : GameTest
 	}
 
 	[Fact]
-	public void The_portal_check_sends_the_request_to_the_set_server_or_reports_no_network()
+	public async Task The_portal_check_sends_the_request_to_the_set_server_or_reports_no_network()
 	{
 		Host.Reset();
 		Portal(null);
@@ -120,7 +120,7 @@ public class StoreAdsPortalOverlayTests : GameTest
 				for (int i = 0; i < 100 && !reports.Exists(r => r.Contains("NO ERROR")); i++) { Host.Frame(0.1f); Thread.Sleep(20); }
 			}
 			finally { Application.internetReachability = NetworkReachability.NotReachable; }
-			Assert.Equal("/connecteurs/access.asp?Action=ActivateApp&g=UltimateHoldemPoker&V=V1.0&pf=UNKNOWN&c=UNKNOWN_UltimateHoldemPoker_V1.0_AAAMMM&lg=EN", answered.Result);
+			Assert.Equal("/connecteurs/access.asp?Action=ActivateApp&g=UltimateHoldemPoker&V=V1.0&pf=UNKNOWN&c=UNKNOWN_UltimateHoldemPoker_V1.0_AAAMMM&lg=EN", await answered);
 			Assert.Contains(reports, r => r.EndsWith("GameParameters request NO ERROR: <GARLEZO>1</GARLEZO>"));
 		}
 	}

@@ -61,7 +61,6 @@ namespace UnityEngine
 			states.Add(new AnimationState(clip, newName));
 		}
 
-		public bool isPlaying { get { return states.Exists(s => s.enabled); } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
 		public bool Play(string name, PlayMode mode = PlayMode.StopSameLayer)
@@ -72,7 +71,6 @@ namespace UnityEngine
 			Start(state, 1f, 0f);
 			return true;
 		}
-		public bool Play() { return clip != null && Play(clip.name); }
 
 		/// <summary>The new state fades in over fadeLength while every other playing state fades out and then stops.</summary>
 		public void CrossFade(string name, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
@@ -119,8 +117,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public void Play() { if (clip != null) Host.Report("sound", clip.name); }
-		public void PlayOneShot(AudioClip oneShot) { if (oneShot != null) Host.Report("sound", oneShot.name); }
 	}
 }

@@ -64,7 +64,6 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Component> components = new List<Component>();
 		[NonSerialized] internal bool activeFlag = true;
 		[NonSerialized] readonly Transform ownTransform;
-		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -180,11 +179,10 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + Math.Max(0f, time))); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.Key == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			Coroutine c = new Coroutine(routine, null);
+			Coroutine c = new Coroutine(routine);
 			coroutines.Add(c);
 			Host.Step(this, c);
 			return c;
@@ -192,13 +190,8 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName)
 		{
 			MethodInfo m = Host.FindMessage(GetType(), methodName);
-			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, null));
-			c.methodName = methodName;
-			return c;
+			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
-		public void StopCoroutine(string methodName) { coroutines.RemoveAll(c => c.methodName == methodName); }
-		public void StopAllCoroutines() { coroutines.Clear(); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -210,10 +203,9 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly IEnumerator routine;
-		internal string methodName;
 		internal float resumeAt = -1f;
 		internal int resumeFrame = -1;
-		internal Coroutine(IEnumerator routine, string methodName) { this.routine = routine; this.methodName = methodName; }
+		internal Coroutine(IEnumerator routine) { this.routine = routine; }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -246,7 +238,6 @@ namespace UnityEngine
 			}
 		}
 		static float Div(float a, float b) { return b != 0 ? a / b : a; }
-		public void SetParent(Transform p) { parent = p; }
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
@@ -279,7 +270,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }

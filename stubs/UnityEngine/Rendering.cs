@@ -91,7 +91,6 @@ namespace UnityEngine
 	public class Renderer : Behaviour
 	{
 		public Material sharedMaterial;
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 

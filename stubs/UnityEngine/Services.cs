@@ -49,7 +49,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static int touchCount { get { return currentTouches.Length; } }
 		public static Touch GetTouch(int index) { return currentTouches[index]; }
-		public static Touch[] touches { get { return (Touch[])currentTouches.Clone(); } }
 		internal static void EndFrame() { keysDown.Clear(); }
 		internal static void Reset() { keysDown.Clear(); currentTouches = new Touch[0]; }
 	}
@@ -99,7 +98,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); Save(); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 
 		public static void Save()
 		{
@@ -133,11 +131,9 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<string> request;
-		public readonly string url;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			request = Fetch(url);
 		}
 
