@@ -19,10 +19,10 @@ public class GameManager : MonoBehaviour_CustomBase {
 		Init();
 	}
 
+	/// <summary>
+	/// The game's own set-up, once every script has run its Awake.
+	/// </summary>
 	protected virtual void Init() {
-		if (manager != this) {
-			Debug.LogWarning("Init of a GameManager that is not the current manager.");
-		}
 	}
 
 	protected virtual void Update() {
