@@ -1109,6 +1109,7 @@ public class UltimateHoldemPoker_AnimationsManager : MonoBehaviour_CustomBase
 	/// </summary>
 	public void GiveInAppChips_Animation_Skip()
 	{
+		CancelInvoke (GiveInAppChips_Animation_Done_CALLBACK_NAME);
 		SpawnChipsForInApp_1 ();
 		SpawnChipsForInApp_2 ();
 		SpawnChipsForInApp_3 ();

@@ -69,6 +69,17 @@ public class TableDisplayTests : GameTest
 	}
 
 	[Fact]
+	public void Skipping_the_chips_clip_does_not_cut_a_deal_started_soon_after()
+	{
+		StartGame();
+		Do("click TitleScreen_StartGame", "wait 2.1", "click skipButton", "click dailyRefillScreen/ScreenDispose");
+		RigCards(new[] { "AS_CARREAU", "HUIT_TREFLE" }, Board, new[] { "TROIS_PIQUE", "QUATRE_COEUR" });
+		string screen = Do("drop dragableChip2 anteBet_NGuiEvents", "click panel_ButtonDeal", "wait 5");
+		Assert.Contains("cardSprite_Hole_1: AS_CARREAU", screen);
+		Assert.DoesNotContain(reports, r => r.StartsWith("warning: Should not be in state"));
+	}
+
+	[Fact]
 	public void Well_done_plays_on_the_first_win_then_after_the_pacing_or_on_three_of_a_kind()
 	{
 		StartGame();
