@@ -114,11 +114,11 @@ namespace UnityEngine
 		{
 			if (!activeInHierarchy) return default(T);
 			T own = GetComponent<T>();
-			if (own != null && !own.Equals(null)) return own;
+			if (own != null) return own;
 			foreach (Transform child in ownTransform.children)
 			{
 				T found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null && !found.Equals(null)) return found;
+				if (found != null) return found;
 			}
 			return default(T);
 		}

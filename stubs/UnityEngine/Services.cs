@@ -164,7 +164,6 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random();
 		public static void InitState(int seed) { generator = new System.Random(seed); }
-		public static float value { get { return (float)generator.NextDouble(); } }
 		/// <summary>min inclusive, max inclusive.</summary>
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 		/// <summary>min inclusive, max exclusive.</summary>
