@@ -102,7 +102,10 @@ public class StoreAdsPortalOverlayTests : GameTest
 
 		using (HttpListener server = new HttpListener())
 		{
-			int port = 18000 + System.Environment.ProcessId % 1000;
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
 			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			server.Start();
 			Task<string> answered = server.GetContextAsync().ContinueWith(t =>
