@@ -15,7 +15,6 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		static readonly List<Component> components = new List<Component>();
-		static readonly List<KeyValuePair<Object, float>> destroyLater = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		static readonly Dictionary<string, MethodInfo> messageCache = new Dictionary<string, MethodInfo>();
 		static bool loadingScene;
@@ -44,7 +43,6 @@ namespace UnityEngine
 			foreach (GameObject go in roots.ToArray()) DestroyGameObject(go);
 			roots.Clear();
 			components.Clear();
-			destroyLater.Clear();
 			levels.Clear();
 			pendingLevel = null;
 			loadedLevelName = null;
@@ -96,8 +94,6 @@ namespace UnityEngine
 		public static void Frame(float deltaTime = 0.05f)
 		{
 			Time.Advance(deltaTime);
-			foreach (KeyValuePair<Object, float> d in destroyLater.ToArray())
-				if (d.Value <= Time.time) { destroyLater.Remove(d); Object.Destroy(d.Key); }
 			foreach (MonoBehaviour mb in Live())
 				if (!mb.started && mb.isActiveAndEnabled) { mb.started = true; Call(mb, "Start"); }
 			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
@@ -247,8 +243,6 @@ namespace UnityEngine
 			go.transform.destroyed = true;
 			go.destroyed = true;
 		}
-
-		internal static void DestroyLater(Object o, float delay) { destroyLater.Add(new KeyValuePair<Object, float>(o, Time.time + delay)); }
 		#endregion
 
 		#region Instantiate
@@ -288,15 +282,10 @@ namespace UnityEngine
 			{
 				GameObject childCopy = CloneHierarchy(child.gameObject, map);
 				roots.Remove(childCopy);
-				ForceParent(childCopy.transform, copy.transform);
+				childCopy.transform.parentTransform = copy.transform;
+				copy.transform.children.Add(childCopy.transform);
 			}
 			return copy;
-		}
-
-		static void ForceParent(Transform child, Transform parent)
-		{
-			typeof(Transform).GetField("parentTransform", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(child, parent);
-			parent.children.Add(child);
 		}
 
 		static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)

@@ -33,7 +33,6 @@ namespace UnityEngine
 			else if (o is Component) Host.DestroyComponent((Component)o);
 			else if (!(o is null)) o.destroyed = true;
 		}
-		public static void Destroy(Object o, float delay) { Host.DestroyLater(o, delay); }
 
 		public static void DontDestroyOnLoad(Object o)
 		{
@@ -41,20 +40,11 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static Object Instantiate(Object original)
 		{
 			GameObject go = original is Component ? ((Component)original).gameObject : (GameObject)original;
 			GameObject clone = Host.Clone(go);
 			if (original is Component) return clone.GetComponent(original.GetType());
-			return clone;
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Instantiate(original);
-			Transform t = clone is Component ? ((Component)clone).transform : ((GameObject)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
 			return clone;
 		}
 	}
@@ -212,7 +202,7 @@ namespace UnityEngine
 
 	public class Transform : Component, IEnumerable
 	{
-		[NonSerialized] Transform parentTransform;
+		[NonSerialized] internal Transform parentTransform;
 		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition = Vector3.zero;
 		public Quaternion localRotation = Quaternion.identity;
