@@ -192,12 +192,17 @@ public class PokerHandLogic
 					else
 					{
 						allStraightFlushColor = allStraightFlushColor.Intersect( cardsAvailableForHand.Where( card => card.value == indexedCardValues[cardValueIndex] ).GroupBy( card => card.color).Select( group => group.First().color )).ToList();
-						// No common color left, so the run restarts at this value with its own
-						// colors.
+						// No common color left, so the run restarts at the highest value above this one
+						// whose cards still share a color with it, with those shared colors.
 						if (allStraightFlushColor.Count <= 0)
 						{
 							highestStraightFlushIndex = cardValueIndex;
 							allStraightFlushColor = cardsAvailableForHand.Where( card => card.value == indexedCardValues[cardValueIndex] ).GroupBy( card => card.color).Select( group => group.First().color ).ToList();
+							while (highestStraightFlushIndex + 1 < indexedCardValues.Length && allStraightFlushColor.Intersect( cardsAvailableForHand.Where( card => card.value == indexedCardValues[highestStraightFlushIndex + 1] ).Select( card => card.color )).Any())
+							{
+								highestStraightFlushIndex++;
+								allStraightFlushColor = allStraightFlushColor.Intersect( cardsAvailableForHand.Where( card => card.value == indexedCardValues[highestStraightFlushIndex] ).Select( card => card.color )).ToList();
+							}
 						}
 					}
 					if (highestStraightFlushIndex - cardValueIndex >= 4)

@@ -19,11 +19,18 @@ public class PokerHandLogicTests
 	[InlineData("DEUX_TREFLE AS_PIQUE DAME_PIQUE VALET_PIQUE ROI_PIQUE DIX_PIQUE SEPT_COEUR", PokerHandLogic.HandValueType.ROYAL_FLUSH)]
 	[InlineData("AS_TREFLE DEUX_CARREAU TROIS_PIQUE QUATRE_COEUR CINQ_TREFLE VALET_PIQUE ROI_COEUR", PokerHandLogic.HandValueType.STRAIGHT)]
 	[InlineData("AS_PIQUE DEUX_PIQUE TROIS_PIQUE QUATRE_PIQUE CINQ_PIQUE VALET_COEUR ROI_COEUR", PokerHandLogic.HandValueType.STRAIGHT_FLUSH)]
-	public void Ranks_every_hand_from_high_card_to_royal_flush(string cards, PokerHandLogic.HandValueType expected)
+	// The run of spades restarts under the 9 of hearts at the 8 of spades, not at the 8's lower twin.
+	[InlineData("NEUF_COEUR HUIT_COEUR HUIT_PIQUE SEPT_PIQUE SIX_PIQUE CINQ_PIQUE QUATRE_PIQUE", PokerHandLogic.HandValueType.STRAIGHT_FLUSH, "HUIT_PIQUE SEPT_PIQUE SIX_PIQUE CINQ_PIQUE QUATRE_PIQUE")]
+	public void Ranks_every_hand_from_high_card_to_royal_flush(string cards, PokerHandLogic.HandValueType expected, string best = null)
 	{
 		PokerHandLogic hand = Hand(cards);
 		Assert.Equal(expected, hand.handValue);
 		Assert.Equal(5, hand.handCards.Count);
+		if (best != null)
+		{
+			Assert.Equal(best, string.Join(" ", hand.handCards.Select(card => card.value + "_" + card.color)));
+			Assert.True(PokerHandLogic.Compare(hand, Hand("DEUX_PIQUE SEPT_PIQUE NEUF_PIQUE VALET_PIQUE AS_PIQUE")) > 0);
+		}
 	}
 
 	[Fact]
