@@ -20,7 +20,7 @@ public static class Game
 		Scenes.debugOverlay = debugOverlay;
 		Scenes.Register();
 		Host.LoadLevelNow(Scenes.MainMenuLevel);
-		Host.Frame(FrameTime);
+		Host.Run(CommandTime, FrameTime);
 	}
 
 	/// <summary>Runs one command and the frames of its time; false when it named nothing active.</summary>

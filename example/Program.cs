@@ -17,13 +17,18 @@ public static class Program
 			else if (args[i] == "--debug") debug = true;
 			else { Console.Error.WriteLine("usage: [--seed N] [--prefs FILE] [--debug]"); return 2; }
 		}
-		Game.Start(seed, prefs, debug);
-		Console.Write(Game.Render());
-		string line;
-		while (!Host.quitRequested && (line = Console.ReadLine()) != null)
+		using (PortalServer portal = new PortalServer())
 		{
-			if (line.Trim() == "quit") break;
-			if (Game.Execute(line)) Console.Write(Game.Render());
+			Scenes.portalURL = portal.url;
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Game.Start(seed, prefs, debug);
+			Console.Write(Game.Render());
+			string line;
+			while (!Host.quitRequested && (line = Console.ReadLine()) != null)
+			{
+				if (line.Trim() == "quit") break;
+				if (Game.Execute(line)) Console.Write(Game.Render());
+			}
 		}
 		return 0;
 	}

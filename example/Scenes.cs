@@ -17,6 +17,8 @@ public static class Scenes
 
 	/// <summary>Adds the IMGUI debug overlay to the table.</summary>
 	public static bool debugOverlay;
+	/// <summary>Where GameParameters asks for the activation; null keeps its default.</summary>
+	public static string portalURL;
 	static bool persistentBuilt;
 	static StoreKitCustomManager store;
 
@@ -99,6 +101,8 @@ public static class Scenes
 
 		GameParameters parameters = Add<GameParameters>("GameParameters", null);
 		parameters.applicationNameOnServer = "UltimateHoldemPoker";
+		parameters.debug = debugOverlay;
+		if (portalURL != null) parameters.baseURL = portalURL;
 	}
 	#endregion
 

@@ -106,7 +106,7 @@ public class GameParameters : MonoBehaviour_CustomBase
 			{
 				if (string.IsNullOrEmpty(wwwMain.error)) DebugLog("GameParameters request NO ERROR: " + wwwMain.text);
 				XmlDocument xmlDoc = new XmlDocument();
-				xmlDoc.LoadXml("<ActivateApp><Activation>1</Activation><DesactivationURL></DesactivationURL></ActivateApp>");
+				xmlDoc.LoadXml(wwwMain.text);
 				if (xmlDoc != null)
 				{
 					XmlNode node_ActivateApp = xmlDoc.LastChild;

@@ -1,7 +1,4 @@
-using System.Net;
 using System.Reflection;
-using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -93,38 +90,29 @@ public class StoreAdsPortalOverlayTests : GameTest
 	}
 
 	[Fact]
-	public async Task The_portal_check_sends_the_request_to_the_set_server_or_reports_no_network()
+	public void The_portal_check_asks_the_stand_in_portal_and_reads_its_answer_or_reports_no_network()
 	{
 		Host.Reset();
 		Portal(null);
 		Host.Run(0.5f);
 		Assert.Contains(reports, r => r.EndsWith("No network access"));
 
-		using (HttpListener server = new HttpListener())
+		using (PortalServer portal = new PortalServer())
 		{
-			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			server.Start();
-			Task<string> answered = server.GetContextAsync().ContinueWith(t =>
-			{
-				HttpListenerContext context = t.Result;
-				byte[] body = System.Text.Encoding.UTF8.GetBytes("<GARLEZO>1</GARLEZO>");
-				context.Response.OutputStream.Write(body, 0, body.Length);
-				context.Response.Close();
-				return context.Request.Url.PathAndQuery;
-			});
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			try
 			{
-				Portal("http://127.0.0.1:" + port + "/connecteurs/access.asp");
-				for (int i = 0; i < 100 && !reports.Exists(r => r.Contains("NO ERROR")); i++) { Host.Frame(0.1f); Thread.Sleep(20); }
+				Portal(portal.url);
+				Host.Run(0.2f);
+				Assert.Contains(reports, r => r.EndsWith(" : " + portal.url + "?Action=ActivateApp&g=UltimateHoldemPoker&V=V1.0&pf=UNKNOWN&c=UNKNOWN_UltimateHoldemPoker_V1.0_AAAMMM&lg=EN"));
+				Assert.Contains(reports, r => r.Contains("GameParameters request NO ERROR: <GARLEZO><ActivateApp>"));
+				Assert.DoesNotContain(reports, r => r.Contains("no ActivateApp node found"));
+
+				Portal(portal.url.Replace("access.asp", "unknown.asp"));
+				Host.Run(0.2f);
+				Assert.Contains(reports, r => r.EndsWith("GameParameters request ERROR: error = 404 Not Found"));
 			}
 			finally { Application.internetReachability = NetworkReachability.NotReachable; }
-			Assert.Equal("/connecteurs/access.asp?Action=ActivateApp&g=UltimateHoldemPoker&V=V1.0&pf=UNKNOWN&c=UNKNOWN_UltimateHoldemPoker_V1.0_AAAMMM&lg=EN", await answered);
-			Assert.Contains(reports, r => r.EndsWith("GameParameters request NO ERROR: <GARLEZO>1</GARLEZO>"));
 		}
 	}
 

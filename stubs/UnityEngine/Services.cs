@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's services: Time (simulated clock), Screen, Input (keys and
 // touches the host sets), Debug (to standard error), PlayerPrefs (a file the host names),
-// Application (levels, URLs, quit), WWW (a real HTTP GET) and Random (seedable by the host).
+// Application (levels, URLs, quit), WWW (a real HTTP GET, answered within its frame) and Random
+// (seedable by the host).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -126,7 +127,7 @@ namespace UnityEngine
 		public static void Quit() { Host.RequestQuit(); }
 	}
 
-	/// <summary>A real HTTP GET, finished in the background.</summary>
+	/// <summary>A real HTTP GET, answered before the frame that asks goes on: the simulated clock does not wait on the network.</summary>
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -135,6 +136,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			request = Fetch(url);
+			((IAsyncResult)request).AsyncWaitHandle.WaitOne();
 		}
 
 		static async Task<string> Fetch(string url)
