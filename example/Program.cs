@@ -1,4 +1,5 @@
 // Starts the game: dotnet run --project example [-- --seed N --prefs FILE --debug]
+// or the reusable components' example: dotnet run --project example -- --components
 using System;
 using System.IO;
 using UnityEngine;
@@ -15,7 +16,8 @@ public static class Program
 			if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
 			else if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
 			else if (args[i] == "--debug") debug = true;
-			else { Console.Error.WriteLine("usage: [--seed N] [--prefs FILE] [--debug]"); return 2; }
+			else if (args[i] == "--components") { Components.Run(); return 0; }
+			else { Console.Error.WriteLine("usage: [--seed N] [--prefs FILE] [--debug] | --components"); return 2; }
 		}
 		using (PortalServer portal = new PortalServer())
 		{
