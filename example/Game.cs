@@ -43,6 +43,8 @@ public static class Game
 				GameObject zone = names.Length == 2 ? Find(names[1], go => go.GetComponent<NGuiMessageDelegate>() != null) : null;
 				if (chip == null || zone == null) { done = false; break; }
 				chip.SendMessage("OnPress", true);
+				UICamera.currentRay = new Ray(zone.transform.position, Vector3.forward);
+				chip.SendMessage("OnDrag", (Vector2)(zone.transform.position - chip.transform.position));
 				zone.SendMessage("OnDrop", chip);
 				chip.SendMessage("OnPress", false);
 				break;

@@ -13,7 +13,6 @@ public class AnimatedSpriteCard : AnimatedGuiCard {
 	public Color downlightColor = new Color(0.4f, 0.4f, 0.4f);
 	public float lightDuration = 0.25f;
 
-	protected bool revealed = false;
 	protected Color lightFrom;
 	protected Color lightTo;
 	protected float lightTime = -1f;
@@ -41,14 +40,12 @@ public class AnimatedSpriteCard : AnimatedGuiCard {
 	}
 
 	public override void InstantReveal() {
-		revealed = true;
 		if (cardSprite != null && cardLogic != null) {
 			cardSprite.spriteName = cardLogic.value.ToString() + "_" + cardLogic.color.ToString();
 		}
 	}
 
 	public override void Hide() {
-		revealed = false;
 		if (cardSprite != null) {
 			cardSprite.spriteName = BACK_SPRITE_NAME;
 		}

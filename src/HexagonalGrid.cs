@@ -135,6 +135,7 @@ public class HexagonalGrid : MonoBehaviour_CustomBase {
 				newCaseTransform.parent = _transform;
 				newCaseTransform.localPosition = offsetPosition;
 				newCaseTransform.localEulerAngles = Vector3.zero;
+				newCaseTransform.localScale = Vector3.one;
 			}
 		}
 	}

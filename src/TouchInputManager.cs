@@ -30,8 +30,6 @@ public class TouchInputManager : MonoBehaviour_CustomBase {
 
 	public bool hasSingleInput { get; protected set; }
 	public bool isFirstFrameOfSingleInput { get; protected set; }
-	public bool isLastFrameOfSingleInput { get; protected set; }
-	public Vector2 lastSingleInputStartPosition { get; protected set; }
 	public Vector2 cursorPosition_SingleInput { get; protected set; }
 	public Vector2 deltaPosition_SingleInput { get; protected set; }
 
@@ -69,14 +67,11 @@ public class TouchInputManager : MonoBehaviour_CustomBase {
 		bool hadSingleInput = hasSingleInput;
 		hasSingleInput = Input.touchCount == 1;
 		isFirstFrameOfSingleInput = hasSingleInput && !hadSingleInput;
-		isLastFrameOfSingleInput = !hasSingleInput && hadSingleInput;
 		deltaPosition_SingleInput = Vector2.zero;
 		if (hasSingleInput) {
 			Touch touch = Input.GetTouch(0);
 			cursorPosition_SingleInput = touch.position;
-			if (isFirstFrameOfSingleInput) {
-				lastSingleInputStartPosition = touch.position;
-			} else {
+			if (!isFirstFrameOfSingleInput) {
 				deltaPosition_SingleInput = touch.deltaPosition;
 			}
 		}

@@ -71,6 +71,12 @@ public class ComponentTests : System.IDisposable
 		hex.AddCase();
 		hex.AddCase();
 		Assert.Equal(new[] { 0.5f, 1.5f }, cell.Cast<Transform>().Select(t => t.localPosition.y));
+
+		// On a scaled board the cells keep the board's scale, so neighbours still touch.
+		HexagonalGrid scaled = new GameObject("scaledGrid").AddComponent<HexagonalGrid>();
+		scaled.transform.localScale = Vector3.one * 2f;
+		Host.Frame();
+		Assert.All(scaled.transform.Cast<Transform>(), t => Assert.Equal(Vector3.one, t.localScale));
 	}
 
 	[Fact]
