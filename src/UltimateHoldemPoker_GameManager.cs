@@ -714,7 +714,7 @@ public class UltimateHoldemPoker_GameManager : GameManager {
             handComparaison = bet_Play > 0 ? PokerHandLogic.Compare(playerHandResult, dealerHandResult) : -1;
 
 			// The dealer qualifies with a pair or better. Otherwise the ante is returned rather
-			// than paid.
+			// than paid, unless the player folded.
 			if(dealerHandResult.handValue >= PokerHandLogic.HandValueType.ONE_PAIR)
 			{
 				//DEALER HAND QUALIFIES
@@ -756,12 +756,13 @@ public class UltimateHoldemPoker_GameManager : GameManager {
 				//DEALER HAND DOESN'T QUALIFY
 				Debug.Log("La main du croupier ne se qualifie pas.");
 				
-				//ANTE WILL RESOLVE LIKE A PUSH (BET GOES BACK IN CREDITS)
+				//ANTE WILL RESOLVE LIKE A PUSH (BET GOES BACK IN CREDITS), UNLESS THE PLAYER FOLDED
 				if(bet_Play > 0)
 				{
 					Debug.Log("La mise initiale du joueur (ANTE) est nulle et lui est rendue.");
 					CasinoCreditsManager.manager.credits += bet_AnteAndBlind;
 				}
+				else gain_Ante = -bet_AnteAndBlind;
 
 				if(handComparaison > 0)
 				{

@@ -701,12 +701,12 @@ public class UltimateHoldemPoker_GuiManager : MonoBehaviour_CustomBase
 	
 	/// <summary>
 	/// Shortens whole values that end in zeros. For example 5000 gives "5k", 3000000 gives "3m",
-	/// and 2500000 gives "2500k" because it does not end in six zeros. 1500 stays "1500". The
-	/// fraction is dropped by Floor before the suffix test.
+	/// and 2500000 gives "2500k" because it does not end in six zeros. 1500 stays "1500". A
+	/// fraction is kept to one decimal, as the totals show it: 7.5 stays "7.5".
 	/// </summary>
 	public static string ConvertFloatToShortString(float floatValue)
 	{
-		string shortString = Mathf.Floor(floatValue).ToString("0.");
+		string shortString = floatValue.ToString("0.#");
 		
 		// The six-zero test must run before the three-zero test, or millions would be shown as
 		// thousands.
@@ -1698,7 +1698,7 @@ public class UltimateHoldemPoker_GuiManager : MonoBehaviour_CustomBase
 		
 		// The trips bet shows only when trips paid out. A losing or absent trips bet is hidden.
 		if (gainResult_Trips_Bet != null) 				{ gainResult_Trips_Bet.text 		= ConvertFloatToShortString(UltimateHoldemPoker_GameManager.manager.bet_Trips); 		gainResult_Trips_Bet.gameObject.SetActive(UltimateHoldemPoker_GameManager.manager.gain_Trips > 0); }
-		if (gainResult_Ante_Bet != null) 				{ gainResult_Ante_Bet.text 			= ConvertFloatToShortString(UltimateHoldemPoker_GameManager.manager.bet_AnteAndBlind); 	gainResult_Ante_Bet.gameObject.SetActive(UltimateHoldemPoker_GameManager.manager.gain_Ante > 0); }
+		if (gainResult_Ante_Bet != null) 				{ gainResult_Ante_Bet.text 			= ConvertFloatToShortString(UltimateHoldemPoker_GameManager.manager.bet_AnteAndBlind); 	gainResult_Ante_Bet.gameObject.SetActive(UltimateHoldemPoker_GameManager.manager.gain_Ante >= 0); }
 		if (gainResult_Blind_Bet != null) 				{ gainResult_Blind_Bet.text 		= ConvertFloatToShortString(UltimateHoldemPoker_GameManager.manager.bet_AnteAndBlind); 	gainResult_Blind_Bet.gameObject.SetActive(UltimateHoldemPoker_GameManager.manager.gain_Blind >= 0); }
 		if (gainResult_Play_Bet != null) 				{ gainResult_Play_Bet.text 			= ConvertFloatToShortString(UltimateHoldemPoker_GameManager.manager.bet_Play); 			gainResult_Play_Bet.gameObject.SetActive(UltimateHoldemPoker_GameManager.manager.gain_Play >= 0); }
 		

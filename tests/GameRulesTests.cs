@@ -10,10 +10,15 @@ public class GameRulesTests : GameTest
 	const string X4 = "click betX4Button|wait 6";
 	const string PassX2 = "click passButton|wait 2.5|click betX2Button|wait 4";
 	const string PassPassAbandon = "click passButton|wait 2.5|click passButton|wait 2|click abandonButton|wait 2";
+	const string Continue = "|click continueButton";
 
 	[Theory]
-	// Dealer does not qualify: ante pushed, play paid, blind back (a pair pays nothing on the blind).
-	[InlineData(Board, "AS_COEUR AS_PIQUE", "TROIS_PIQUE QUATRE_COEUR", false, X4, 120, 1)]
+	// Dealer does not qualify: ante pushed (its stake shown), play paid, blind back (a pair pays nothing on the blind).
+	[InlineData(Board, "AS_COEUR AS_PIQUE", "TROIS_PIQUE QUATRE_COEUR", false, X4 + Continue, 120, 1, "gainsResultDisplay_WinText: You win|gainsResultDisplay_Amount: 20|gainResult_Ante_Bet: 5|gainResult_Ante_Gain: 5|gainResult_Play_Gain: 20")]
+	// Fold against a dealer who does not qualify: the ante is lost with the blind.
+	[InlineData(Board, "TROIS_CARREAU QUATRE_TREFLE", "HUIT_PIQUE SIX_COEUR", false, PassPassAbandon, 90, -1, "gainsDisplay_LoseText: You lose|gainsDisplay_Amount: 10")]
+	// Flush against a qualifying dealer: the blind pays 3 to 2, and its half credit shows.
+	[InlineData("DEUX_TREFLE SEPT_TREFLE NEUF_PIQUE VALET_COEUR ROI_TREFLE", "AS_TREFLE QUATRE_TREFLE", "ROI_COEUR DEUX_PIQUE", false, X4 + Continue, 132.5f, 1, "gainsResultDisplay_Amount: 32.5|gainResult_Blind_Gain: 7.5|gainResult_Ante_Gain: 5|gainResult_Play_Gain: 20")]
 	// Win with a straight: ante and play paid, blind paid 1 to 1.
 	[InlineData(Board, "DIX_PIQUE DAME_CARREAU", "ROI_COEUR DEUX_PIQUE", false, X4, 130, 1)]
 	// Tie against a qualifying dealer: every stake back.
@@ -22,7 +27,7 @@ public class GameRulesTests : GameTest
 	[InlineData(Board, "TROIS_CARREAU QUATRE_TREFLE", "AS_COEUR AS_PIQUE", true, PassPassAbandon, 85, -1)]
 	// Three of a kind: trips paid 3 to 1.
 	[InlineData(Board, "SEPT_COEUR SEPT_PIQUE", "TROIS_PIQUE QUATRE_COEUR", true, X4, 135, 1)]
-	public void A_hand_is_settled_by_the_paytables(string board, string hole, string dealer, bool trips, string actions, float credits, int comparison)
+	public void A_hand_is_settled_by_the_paytables(string board, string hole, string dealer, bool trips, string actions, float credits, int comparison, string shown = null)
 	{
 		StartGame();
 		ToBetting();
@@ -30,10 +35,12 @@ public class GameRulesTests : GameTest
 		Do("drop dragableChip2 anteBet_NGuiEvents");
 		if (trips) Do("drop dragableChip2 tripsBet_NGuiEvents");
 		Do("click panel_ButtonDeal", "wait 5");
-		Do(actions.Split('|'));
+		string[] screen = Do(actions.Split('|')).Split('\n');
 		Assert.Equal(UltimateHoldemPoker_GameManager.GameState.END_GAME, Table.gameState);
 		Assert.Equal(comparison, System.Math.Sign(Table.handComparaison));
 		Assert.Equal(credits, CasinoCreditsManager.manager.credits);
+		Assert.Contains(screen, line => line.EndsWith("credits_Label: " + credits.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+		foreach (string cell in (shown ?? string.Empty).Split('|', System.StringSplitOptions.RemoveEmptyEntries)) Assert.Contains(screen, line => line.EndsWith("/" + cell));
 	}
 
 	[Fact]
