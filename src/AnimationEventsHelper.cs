@@ -33,13 +33,11 @@ public class AnimationEventsHelper : MonoBehaviour_CustomBase {
 			functionName = newFunctionName;
 		}
 
-		/// <summary>
-		/// This form copies time and function name but not the message options.
-		/// </summary>
 		public AnimationEvent CreateAnimationEventBasedOnTime() {
 			AnimationEvent ae = new AnimationEvent();
 			ae.time = time;
 			ae.functionName = functionName;
+			ae.messageOptions = messageOptions;
 			return ae;
 		}
 

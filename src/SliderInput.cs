@@ -30,9 +30,6 @@ public class CircularSliderInput : SliderInput {
 
 			// Compute world space center position
 			Vector3 circleCenterPosition = Vector3.zero;
-			// This scale is measured at the world origin, before the centre is resolved. It is the
-			// on-screen pixel length of one world unit along the camera's right axis.
-			float pixelAmountFor1UnitDeltaAroundCenter = Vector3.Distance( cameraUsed.WorldToScreenPoint(circleCenterPosition), cameraUsed.WorldToScreenPoint(circleCenterPosition + cameraUsed.transform.TransformDirection(Vector3.right)) );
 
 			// Update circle center whether or not it's specified
 			if( centerOfInputCircle != null ) {
@@ -40,6 +37,9 @@ public class CircularSliderInput : SliderInput {
 			} else {
 				circleCenterPosition = Vector3.zero;
 			}
+			// This scale is measured at the resolved centre. It is the on-screen pixel length of
+			// one world unit along the camera's right axis.
+			float pixelAmountFor1UnitDeltaAroundCenter = Vector3.Distance( cameraUsed.WorldToScreenPoint(circleCenterPosition), cameraUsed.WorldToScreenPoint(circleCenterPosition + cameraUsed.transform.TransformDirection(Vector3.right)) );
 			// Compute screen space Depth for equivalence between screen and world
 			float depthForCircleCenterOnScreen = cameraUsed.WorldToScreenPoint(circleCenterPosition).z;
 

@@ -282,9 +282,10 @@ public class UltimateHoldemPoker_AnimationsManager : MonoBehaviour_CustomBase
 	}
 	public void Animation_Reveal_Take_Hole_1()
 	{
-		// Hole cards are taken with no state guard and no content offset, and they use
-		// holeTakeDuration, which is longer than takeDuration.
-		cardBoard_Hole_1.Animate (hole1RevealParent, 0f, holeTakeDuration, null, null);
+		// Hole cards are revealed within the deal, so they keep its state guard; they are taken
+		// with no content offset, and they use holeTakeDuration, which is longer than takeDuration.
+		if (UltimateHoldemPoker_GameManager.manager.gameState == UltimateHoldemPoker_GameManager.GameState.INITIAL_DEALING)
+			cardBoard_Hole_1.Animate (hole1RevealParent, 0f, holeTakeDuration, null, null);
 	}
 	public void Animation_Reveal_Place_Hole_1()
 	{
@@ -306,7 +307,8 @@ public class UltimateHoldemPoker_AnimationsManager : MonoBehaviour_CustomBase
 	}
 	public void Animation_Reveal_Take_Hole_2()
 	{
-		cardBoard_Hole_2.Animate (hole2RevealParent, 0f, holeTakeDuration, null, null);
+		if (UltimateHoldemPoker_GameManager.manager.gameState == UltimateHoldemPoker_GameManager.GameState.INITIAL_DEALING)
+			cardBoard_Hole_2.Animate (hole2RevealParent, 0f, holeTakeDuration, null, null);
 	}
 	public void Animation_Reveal_Place_Hole_2()
 	{

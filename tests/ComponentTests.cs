@@ -118,6 +118,12 @@ public class ComponentTests : System.IDisposable
 		Assert.Equal(Mathf.PI / 2f * pixelsPerUnit * 2f, circular.sliderValue, 2);
 		circular.circularInputType = CircularSliderInput.CircularInputType.BETWEEN_INNER_AND_OUTER_RADIUSES;
 		Assert.Equal(-Mathf.PI / 2f * pixelsPerUnit * 1.5f, circular.GetDeltaSliderValueForInputs(right, right - up), 2);
+		// A centre deeper than the origin, seen in perspective, is measured at its own depth.
+		circular.centerOfInputCircle = new GameObject("centre").transform;
+		circular.centerOfInputCircle.position = new Vector3(0, 0, 5);
+		Vector2 farRight = cam.WorldToScreenPoint(new Vector3(1, 0, 5)), farUp = cam.WorldToScreenPoint(new Vector3(0, 1, 5));
+		Assert.Equal(Mathf.PI / 2f * pixelsPerUnit * 10f / 15f * 1.5f, circular.GetDeltaSliderValueForInputs(farUp, farUp - farRight), 2);
+		circular.centerOfInputCircle = null;
 		Assert.False(circular.IsInInputZone(cam.WorldToScreenPoint(new Vector3(0.5f, 0, 0))));
 		Assert.True(circular.IsInInputZone(cam.WorldToScreenPoint(new Vector3(1.5f, 0, 0))));
 		Assert.Equal(90f, circular.GetInputAngleForPositiveDelta(right), 3);
@@ -173,11 +179,14 @@ public class ComponentTests : System.IDisposable
 	{
 		AnimationClip clip30 = new AnimationClip("clip30", 1f) { frameRate = 30 };
 		AnimationClip clip60 = new AnimationClip("clip60", 1f) { frameRate = 60 };
-		AnimationEventsHelper.AnimationEventData data = new AnimationEventsHelper.AnimationEventData(new AnimationEvent { time = 0.5f, functionName = "Hit" }, clip30);
+		AnimationEventsHelper.AnimationEventData data = new AnimationEventsHelper.AnimationEventData(new AnimationEvent { time = 0.5f, functionName = "Hit", messageOptions = SendMessageOptions.DontRequireReceiver }, clip30);
 		Assert.Equal(15, data.frame);
-		Assert.Equal(0.25f, data.CreateAnimationEventBasedOnFrame(clip60).time);
+		AnimationEvent byFrame = data.CreateAnimationEventBasedOnFrame(clip60);
+		Assert.Equal(0.25f, byFrame.time);
+		Assert.Equal(SendMessageOptions.DontRequireReceiver, byFrame.messageOptions);
 		AnimationEvent byTime = data.CreateAnimationEventBasedOnTime();
 		Assert.Equal(0.5f, byTime.time);
 		Assert.Equal("Hit", byTime.functionName);
+		Assert.Equal(SendMessageOptions.DontRequireReceiver, byTime.messageOptions);
 	}
 }

@@ -80,6 +80,17 @@ public class TableDisplayTests : GameTest
 	}
 
 	[Fact]
+	public void Skipping_the_deal_after_the_first_hole_card_is_taken_leaves_both_at_their_reveal_places()
+	{
+		StartGame();
+		ToBetting();
+		RigCards(new[] { "AS_CARREAU", "HUIT_TREFLE" }, Board, new[] { "TROIS_PIQUE", "QUATRE_COEUR" });
+		Do("drop dragableChip2 anteBet_NGuiEvents", "click panel_ButtonDeal", "wait 3.6", "click skipButton", "wait 2");
+		Assert.Equal(Dealer.cardBoard_Hole_1_RevealPlace.position, Dealer.cardBoard_Hole_1.transform.position);
+		Assert.Equal(Dealer.cardBoard_Hole_2_RevealPlace.position, Dealer.cardBoard_Hole_2.transform.position);
+	}
+
+	[Fact]
 	public void Well_done_plays_on_the_first_win_then_after_the_pacing_or_on_three_of_a_kind()
 	{
 		StartGame();
