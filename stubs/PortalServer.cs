@@ -9,7 +9,7 @@ using System.Text;
 
 public sealed class PortalServer : IDisposable
 {
-	public const string AccessPath = "/connecteurs/access.asp";
+	const string AccessPath = "/connecteurs/access.asp";
 	const string ActivationAnswer = "<GARLEZO><ActivateApp><Activation>1</Activation><DesactivationURL></DesactivationURL></ActivateApp></GARLEZO>";
 
 	readonly HttpListener listener = new HttpListener();
