@@ -332,7 +332,7 @@ public abstract class AdProviderNeatPlug : IAdProvider
 				//nothing, we're just preloading
 			}
 		}
-		else
+		else if(shouldDisplayInterstitial)
 		{
 			ShowInterstitialAd_Derived();
 		}

@@ -128,9 +128,10 @@ public class DynamicDiskWithBorderMesh : MonoBehaviour_CustomBase {
 			for( int i = 0; i < numberOfSection -1; i++ ) {
 				Vector2 directionFromCenter = new Vector2( Mathf.Cos( angleDeltaPerSection * ( i + 1 ) ), Mathf.Sin( angleDeltaPerSection * ( i + 1 ) ) );
 				// Disk vertices negate the sine on z, while the border vertices below do not. The
-				// two meshes therefore run around the circle in opposite directions.
+				// two meshes therefore run around the circle in opposite directions; the disk's v
+				// follows its z, so both textures keep the same side up.
 				verticesDisk[2 + i] = new Vector3( directionFromCenter.x * diskRadiusClamped, 0, -directionFromCenter.y * diskRadiusClamped );
-				uvDisk[2 + i] = diskUvCenter + new Vector2( directionFromCenter.x * diskMeshUvRadius, directionFromCenter.y * diskMeshUvRadius );
+				uvDisk[2 + i] = diskUvCenter + new Vector2( directionFromCenter.x * diskMeshUvRadius, -directionFromCenter.y * diskMeshUvRadius );
 				trianglesDisk[3*i] = 0;
 				trianglesDisk[3*i+1] = 1 + i;
 				trianglesDisk[3*i+2] = 1 + i + 1;

@@ -769,10 +769,19 @@ public class UltimateHoldemPoker_GuiManager : MonoBehaviour_CustomBase
 	{
 		// Any change in casino credits refreshes only the credits label. Bet labels are refreshed
 		// by the betting handlers.
-		CasinoCreditsManager.onCasinoCreditChanged += delegate (float newCreditValue, bool isGreater)
+		creditsChangedHandler = delegate (float newCreditValue, bool isGreater)
 		{
 			UpdateCreditsLabel();
 		};
+		CasinoCreditsManager.onCasinoCreditChanged += creditsChangedHandler;
+	}
+
+	protected CasinoCreditsManager.OnCasinoCreditChanged creditsChangedHandler;
+
+	// The static event outlives this scene, so the handler leaves it with the manager.
+	protected void OnDestroy()
+	{
+		CasinoCreditsManager.onCasinoCreditChanged -= creditsChangedHandler;
 	}
 	
 	protected void UpdateCreditsLabel()

@@ -110,5 +110,8 @@ public class GameJobTests : GameTest
 		Assert.Contains("inAppScreen/stacklabel: Your stack: 100", Do("click creditsRackButton"));
 		Assert.Contains("dragableChip2]", Do("click inAppScreen/ScreenDispose"));
 		Assert.StartsWith("== MainMenu", Do("key escape", "click OptionsScreen_BackToMainMenu"));
+		// The left table's GUI manager no longer hears the static credits event.
+		System.Delegate creditHandlers = (System.Delegate)typeof(CasinoCreditsManager).GetField("onCasinoCreditChanged", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+		Assert.DoesNotContain(creditHandlers.GetInvocationList(), handler => handler.Target is UltimateHoldemPoker_GuiManager);
 	}
 }

@@ -78,6 +78,23 @@ public class StoreAdsPortalOverlayTests : GameTest
 		Assert.Equal("LOADING", Field(provider, "interstitialState").ToString());
 		provider.GetType().GetMethod("OnFailedToReceiveAdInterstitial", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(provider, new object[] { "no fill" });
 		Assert.Equal("NOT_LOADED", Field(provider, "interstitialState").ToString());
+
+		// Without preloading, an interstitial cancelled while it loads is not shown.
+		CountingProvider counting = Scenes.Add<CountingProvider>("interstitial", null);
+		counting.preloadInterstitial = false;
+		counting.DisplayInterstitialAd();
+		counting.CancelInterstitialAd();
+		Call(counting, "OnReceiveAdInterstitial");
+		Assert.Equal(0, counting.shown);
+		counting.DisplayInterstitialAd();
+		Call(counting, "OnReceiveAdInterstitial");
+		Assert.Equal(1, counting.shown);
+	}
+
+	class CountingProvider : AdProviderSamsungAdHub
+	{
+		public int shown;
+		protected override void ShowInterstitialAd_Derived() { shown++; }
 	}
 
 	GameParameters Portal(string url)
