@@ -319,7 +319,7 @@ public class UltimateHoldemPoker_GuiManager : MonoBehaviour_CustomBase
 				
                 // Below 5 credits the round opens on the no-stack warning. The null check on the
                 // label means the warning is skipped entirely when no label is assigned.
-                if (screen_WaitingForInitialBet_Warning_Label != null && CasinoCreditsManager.manager.credits < 5)
+                if (screen_WaitingForInitialBet_Warning_Label != null && CasinoCreditsManager.manager.credits < UltimateHoldemPoker_GameManager.creditValueUnderRefillIsAvailable)
                 {
                     screen_WaitingForInitialBet_Warning_Label.text = Localization.Get("WARNING_NO_STACK");
 
@@ -483,7 +483,7 @@ public class UltimateHoldemPoker_GuiManager : MonoBehaviour_CustomBase
 						if (creditsRackButton != null) creditsRackButton.SetActive (true);
 						if (optionsButton != null ) optionsButton.SetActive(true);
 						
-						if (rackHighlightHaloEffect != null && CasinoCreditsManager.manager.credits < 5) rackHighlightHaloEffect.SetActive (true);
+						if (rackHighlightHaloEffect != null && CasinoCreditsManager.manager.credits < UltimateHoldemPoker_GameManager.creditValueUnderRefillIsAvailable) rackHighlightHaloEffect.SetActive (true);
 	
 						break;
 						
@@ -498,7 +498,7 @@ public class UltimateHoldemPoker_GuiManager : MonoBehaviour_CustomBase
 						if (creditsRackButton != null) creditsRackButton.SetActive (true);
 						if (optionsButton != null ) optionsButton.SetActive(true);
 						
-						if (rackHighlightHaloEffect != null && CasinoCreditsManager.manager.credits < 5) rackHighlightHaloEffect.SetActive (true);
+						if (rackHighlightHaloEffect != null && CasinoCreditsManager.manager.credits < UltimateHoldemPoker_GameManager.creditValueUnderRefillIsAvailable) rackHighlightHaloEffect.SetActive (true);
 						
 						break;
 						
@@ -1350,7 +1350,7 @@ public class UltimateHoldemPoker_GuiManager : MonoBehaviour_CustomBase
 				{
 					// Below 5 credits the no-stack warning is shown instead of a suggested amount.
 					// The same threshold sends a new round straight to the warning state.
-					if (CasinoCreditsManager.manager.credits < 5)
+					if (CasinoCreditsManager.manager.credits < UltimateHoldemPoker_GameManager.creditValueUnderRefillIsAvailable)
 					{
 						screen_WaitingForInitialBet_Warning_Label.text = Localization.Get("WARNING_NO_STACK");
 					}
@@ -1387,7 +1387,7 @@ public class UltimateHoldemPoker_GuiManager : MonoBehaviour_CustomBase
 			{
 				if (screen_WaitingForInitialBet_Warning_Label != null)
 				{
-					if (CasinoCreditsManager.manager.credits < 5)
+					if (CasinoCreditsManager.manager.credits < UltimateHoldemPoker_GameManager.creditValueUnderRefillIsAvailable)
 					{
 						screen_WaitingForInitialBet_Warning_Label.text = Localization.Get("WARNING_NO_STACK");
 					}
