@@ -191,7 +191,7 @@ public abstract class AdProviderNeatPlug : IAdProvider
 				float distanceToTargetRatioToTest = Mathf.Abs( rectRatio - ( bannersize.x / bannersize.y ) );
 				distanceToTargetRatio = distanceToTargetRatioToTest;
 				
-				foreach(BannerAdType adType in (BannerAdType[])Enum.GetValues(typeof(BannerAdType)))
+				foreach(BannerAdType adType in Enum.GetValues(typeof(BannerAdType)))
 				{
 					if(IsBannerAdTypeAvailable(adType))
 					{

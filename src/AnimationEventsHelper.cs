@@ -45,7 +45,7 @@ public class AnimationEventsHelper : MonoBehaviour_CustomBase {
 			AnimationEvent ae = new AnimationEvent();
 			// Converts the frame back to seconds, so events stay on the same frame if the clip
 			// frame rate changes; frame 15 at 60 fps gives 0.25 s.
-			ae.time = (1f * frame) / (1f * animationClip.frameRate);
+			ae.time = frame / animationClip.frameRate;
 			ae.functionName = functionName;
 			ae.messageOptions = messageOptions;
 			return ae;

@@ -128,7 +128,7 @@ public class HexagonalGrid : MonoBehaviour_CustomBase {
 				newRenderer.sharedMaterial = hexCellMaterial;
 
 				// Add hexagonal script and set position
-				HexagonalCell newHexCell = newCase.AddComponent<HexagonalCell>() as HexagonalCell;
+				HexagonalCell newHexCell = newCase.AddComponent<HexagonalCell>();
 				// coords stores (column, row), while the GameObject name is written "row,column".
 				newHexCell.coords = new Vector2(j, i);
 

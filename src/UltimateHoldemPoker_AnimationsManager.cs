@@ -655,7 +655,7 @@ public class UltimateHoldemPoker_AnimationsManager : MonoBehaviour_CustomBase
 		cardBoard_Flop_3.SetCardLogic (UltimateHoldemPoker_GameManager.manager.communityCards [2], false);
 		cardBoard_Turn.SetCardLogic (UltimateHoldemPoker_GameManager.manager.communityCards [3], false);
 		cardBoard_River.SetCardLogic (UltimateHoldemPoker_GameManager.manager.communityCards [4], false);
-		PlayAnimation (dealerAnimation_InitialDealing, false, (InitialDealing_Animation_Done_CALLBACK_NAME));
+		PlayAnimation (dealerAnimation_InitialDealing, false, InitialDealing_Animation_Done_CALLBACK_NAME);
 	}
 
 	/// <summary>
@@ -926,7 +926,7 @@ public class UltimateHoldemPoker_AnimationsManager : MonoBehaviour_CustomBase
 		if (UltimateHoldemPoker_GameManager.manager.handComparaison > 0)
         {
             if (winCounterBeforeWellDoneAnimation <= 0
-                || (int)UltimateHoldemPoker_GameManager.manager.playerHandResult.handValue >= (int) PokerHandLogic.HandValueType.THREE_OF_A_KIND) // Force play great win anim
+                || UltimateHoldemPoker_GameManager.manager.playerHandResult.handValue >= PokerHandLogic.HandValueType.THREE_OF_A_KIND) // Force play great win anim
             {
                 winCounterBeforeWellDoneAnimation = minWinBetweenWellDoneAnimation;
 			    gainAnimationClips.Add (dealerAnimation_WellDone);

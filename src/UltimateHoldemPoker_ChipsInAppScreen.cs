@@ -41,7 +41,7 @@ public class UltimateHoldemPoker_ChipsInAppScreen : ChipsInAppScreen {
 	/// </summary>
 	protected override void OnChipsPurchaseSucceed(string productCode, int gain) {
 		if (this.moneySound != null) {
-			this.moneySound.	Play();
+			this.moneySound.Play();
 		}
 		
 		if (StoreKitCustomManager.manager != null) {

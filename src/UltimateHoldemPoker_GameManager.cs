@@ -318,7 +318,7 @@ public class UltimateHoldemPoker_GameManager : GameManager {
     }
 
     public int GetBetMultipleOfSmallestChipForInterval(BetInterval interval, int betToChange) {
-        float div = (float)betToChange / interval.chip1.value;
+        float div = betToChange / interval.chip1.value;
         // This rounds the bet up to the next multiple of the smallest chip. For example, 12 with
         // chip1 = 5 gives 2.4, then 3, then 15.
         return Mathf.CeilToInt(Mathf.CeilToInt(div) * interval.chip1.value);
@@ -897,9 +897,8 @@ public class UltimateHoldemPoker_GameManager : GameManager {
 
         for (int i = 0; i < 4; i++)
         {
-            foreach (var item in System.Enum.GetValues(typeof(CardLogic.CardValue)))
+            foreach (CardLogic.CardValue itemValue in System.Enum.GetValues(typeof(CardLogic.CardValue)))
             {
-                CardLogic.CardValue itemValue = (CardLogic.CardValue)item;
                 if (itemValue != CardLogic.CardValue.JOKER)
                 {
                     cards.Add(new CardLogic((CardLogic.CardColor)i, itemValue));
